@@ -221,16 +221,16 @@ public static class Host
     public const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
     public static List<GameObject> scene = new List<GameObject>(), doomed = new List<GameObject>();
     public static List<Coroutine> coroutines = new List<Coroutine>();
-    static HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
+    static HashSet<Component> started = new HashSet<Component>();
     static HashSet<(GameObject, GameObject)> touching = new HashSet<(GameObject, GameObject)>();
     public static Action<int> builder;
     public static int nextScene = -1;
     public static string key;
     public static bool running = true;
 
-    static void Call(GameObject gameObject, string method, params object[] args)
+    static void Call(IEnumerable<Component> components, string method, params object[] args)
     {
-        foreach (var script in gameObject.components.OfType<MonoBehaviour>().ToList())
+        foreach (var script in components.OfType<MonoBehaviour>().ToList())
         {
             script.GetType().GetMethod(method, all)?.Invoke(script, args);
         }
@@ -243,12 +243,9 @@ public static class Host
     {
         key = pressed;
         Time.time += Time.deltaTime;
-        var objects = scene.ToList();
-        foreach (var script in objects.SelectMany(o => o.components).OfType<MonoBehaviour>().Where(started.Add).ToList())
-        {
-            script.GetType().GetMethod("Start", all)?.Invoke(script, null);
-        }
-        objects.ForEach(o => Call(o, "Update"));
+        var components = scene.SelectMany(o => o.components).ToList();
+        Call(components.Where(started.Add), "Start");
+        Call(components, "Update");
         coroutines.Where(c => Time.time >= c.resumeAt).ToList().ForEach(c => c.Step());
         foreach (var body in scene.SelectMany(o => o.components).OfType<Rigidbody2D>())
         {
@@ -269,8 +266,8 @@ public static class Host
                 }
                 else if (touching.Add((a, b)))
                 {
-                    Call(a, "OnCollisionEnter2D", new Collision2D { gameObject = b });
-                    Call(b, "OnCollisionEnter2D", new Collision2D { gameObject = a });
+                    Call(a.components, "OnCollisionEnter2D", new Collision2D { gameObject = b });
+                    Call(b.components, "OnCollisionEnter2D", new Collision2D { gameObject = a });
                 }
             }
         }
