@@ -34,12 +34,11 @@ public class GameTests
 
     static GameObject Place(GameObject prefab, string at) => UnityEngine.Object.Instantiate(prefab, Named(at).transform.position, Quaternion.identity);
 
-    // Level 1 with the hero held in place, its first frame run.
+    // Level 1 with the hero held in place.
     static void Level()
     {
         Host.Load(1);
         Named("Hero").GetComponent<Rigidbody2D>().gravityScale = 0;
-        Run(0.02f);
     }
 
     [Fact]
@@ -55,6 +54,7 @@ public class GameTests
     public void CoinOnTheHeroScoresOneAndPlaysKachingAtTheDestroyPointItEndsTheRun()
     {
         Level();
+        Run(0.02f);
         var coin = Named("Coin");
         coin.transform.position = Named("Hero").transform.position;
         Assert.Contains("[Hero] plays kaching", Run(0.02f));
@@ -102,6 +102,7 @@ public class GameTests
     public void BackgroundDriftsAndGoesSpawnersSpawnAtOnceAndThreeSecondsLater()
     {
         Level();
+        Run(0.02f);
         var background = Named("Background");
         float start = Time.time;
         Run(3.05f);
@@ -117,9 +118,10 @@ public class GameTests
     public void SpawnPointSpawnsOneOfItsFourPrefabsEverySpawnRateSeconds()
     {
         Level();
-        Run(3.05f);
+        Spawner.spawnRate = 1;
+        Run(2.5f);
         var names = new[] { "Pillar Small", "Pillar Medium", "Pillar Large", "Add10BTC" };
-        Assert.Equal(2, Host.scene.Count(o => names.Contains(o.name)));
+        Assert.Equal(3, Host.scene.Count(o => names.Contains(o.name)));
     }
 
     [Fact]
